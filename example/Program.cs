@@ -13,6 +13,7 @@ using TradingPlatform.BusinessLayer.Chart;
 CultureInfo inv = CultureInfo.InvariantCulture;
 DateTime ParseTime(string text) => DateTime.Parse(text, inv, DateTimeStyles.RoundtripKind);
 double ParseNumber(string text) => text.Length == 0 ? double.NaN : double.Parse(text, inv);
+IEnumerable<string> Lines(string path) => File.ReadLines(path).Where(line => line.Trim().Length > 0);
 
 switch (args.Length > 0 ? args[0] : "")
 {
@@ -22,7 +23,7 @@ switch (args.Length > 0 ? args[0] : "")
         for (int i = 3; i + 1 < args.Length; i += 2) options[args[i].TrimStart('-')] = args[i + 1];
         int Option(string name, int fallback) => options.TryGetValue(name, out var value) ? int.Parse(value, inv) : fallback;
 
-        var rows = File.ReadLines(args[1]).Skip(1).Where(line => line.Trim().Length > 0).Select(line =>
+        var rows = Lines(args[1]).Skip(1).Select(line =>
         {
             string[] f = line.Split(',');
             return new ChartRenderer.ChartRow
@@ -59,7 +60,7 @@ switch (args.Length > 0 ? args[0] : "")
         double tick = double.Parse(args[2], inv);
         var chart = new ChartView();
         var byName = new Dictionary<string, Drawing>();
-        foreach (string line in File.ReadLines(args[1]).Where(line => line.Trim().Length > 0))
+        foreach (string line in Lines(args[1]))
         {
             foreach (string item in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
             {
@@ -79,7 +80,7 @@ switch (args.Length > 0 ? args[0] : "")
     case "trim" when args.Length >= 3:
     {
         var cache = new RecordCache();
-        foreach (string line in File.ReadLines(args[1]).Where(line => line.Trim().Length > 0))
+        foreach (string line in Lines(args[1]))
         {
             string[] f = line.Split(',');
             if (f[0] == "trade")
