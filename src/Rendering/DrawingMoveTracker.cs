@@ -62,9 +62,11 @@ namespace App.Rendering
                                 };
                                 continue;
                             }
-                            // Distances are in ticks against the stored prices, which stay those
-                            // of the first sighting. With tickSize 0.25, a shift of 0.25 is 1 tick
-                            // and counts; a shift of 0.10 is 0.4 tick and does not.
+                            // Distances are in ticks against the stored prices, which are those
+                            // of the last counted move, or of the first sighting. With tickSize
+                            // 0.25, a shift of 0.25 is 1 tick and counts; a shift of 0.10 is 0.4
+                            // tick and does not.
+                            state.LastSeen = DateTime.UtcNow;
                             double firstMove = Math.Abs(firstPrice - state.FirstPrice) / tickSize;
                             double lastMove = Math.Abs(lastPrice - state.LastPrice) / tickSize;
                             double move = Math.Max(firstMove, lastMove);
@@ -72,16 +74,18 @@ namespace App.Rendering
                             {
                                 state.MoveCount++;
                                 if (move > state.MaxMove) state.MaxMove = move;
-                                // TrackedState is a struct, so the copy from TryGetValue must be
-                                // written back.
-                                Tracked[key] = state;
+                                state.FirstPrice = firstPrice;
+                                state.LastPrice = lastPrice;
                                 TotalMoves++;
                             }
+                            // TrackedState is a struct, so the copy from TryGetValue must be
+                            // written back.
+                            Tracked[key] = state;
                         }
                         catch (Exception) { }
                     }
                     // Pruning runs only above 100 entries and drops those whose LastSeen is over
-                    // 24 hours old. LastSeen is set only when an entry is created.
+                    // 24 hours old. LastSeen is set each time a drawing is seen.
                     if (Tracked.Count > PruneThreshold)
                     {
                         var stale = new List<string>();

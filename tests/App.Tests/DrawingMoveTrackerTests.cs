@@ -23,7 +23,7 @@ namespace App.Tests
         private static void Move(Drawing drawing, params double[] prices) => drawing.SetPoints(prices.Select(p => (At, p)).ToArray());
 
         [Fact]
-        public void Track_counts_a_move_of_more_than_half_a_tick_from_the_first_sighting()
+        public void Track_counts_a_move_of_more_than_half_a_tick_from_the_stored_prices()
         {
             var chart = new ChartView();
             var line = Add(chart, 100, 110);
@@ -38,7 +38,11 @@ namespace App.Tests
             Move(line, 100, 110.25);
             DrawingMoveTracker.Track(chart, 0.25);
             Assert.Equal(1, DrawingMoveTracker.GetTotalMoves());
-            Assert.Equal(new[] { 100d, 110d }, DrawingMoveTracker.GetMovedPrices());
+
+            // Left in place after the move, it counts no more moves.
+            DrawingMoveTracker.Track(chart, 0.25);
+            Assert.Equal(1, DrawingMoveTracker.GetTotalMoves());
+            Assert.Equal(new[] { 100d, 110.25d }, DrawingMoveTracker.GetMovedPrices());
         }
 
         [Fact]
@@ -65,7 +69,7 @@ namespace App.Tests
             DrawingMoveTracker.Track(chart, 0.25);
             Assert.Equal(1, DrawingMoveTracker.GetTotalMoves());
             // Both anchors hold the same price, so it is listed once.
-            Assert.Equal(new[] { 100d }, DrawingMoveTracker.GetMovedPrices());
+            Assert.Equal(new[] { 101d }, DrawingMoveTracker.GetMovedPrices());
         }
 
         [Fact]
