@@ -273,7 +273,7 @@ namespace App.Rendering
                             if (split > 0 && row.BuyVolume > 0 && row.SellVolume > 0)
                             {
                                 float buyWidth = (float)(barWidth * row.BuyVolume / split);
-                                Region oldClip = g.Clip;
+                                using Region oldClip = g.Clip;
                                 g.SetClip(bar, CombineMode.Intersect);
                                 using (var buyBrush = new SolidBrush(Color.FromArgb(alpha, theme.UpColor)))
                                 {
