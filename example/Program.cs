@@ -50,7 +50,7 @@ switch (args.Length > 0 ? args[0] : "")
             var drawn = ChartRenderer.DrawRows(g, new Rectangle(0, 0, width, height), rows, Option("first", 0), Option("hover", -1),
                 Option("selected", -1), tick, Option("large", 0), options.GetValueOrDefault("caption"), DateTime.Now, theme, null);
             Console.WriteLine($"rows drawn: {drawn.Count}, visible rows: {ChartRenderer.GetVisibleRowCount(height)}, " +
-                $"price format: {ChartRenderer.GetScaleLabel(tick)}, columns: {theme.ColumnBounds.Length}");
+                $"price format: {ChartRenderer.GetPriceFormat(tick)}, columns: {theme.ColumnBounds.Length}");
         }
         bitmap.Save(args[2], ImageFormat.Png);
         return 0;

@@ -157,7 +157,7 @@ namespace App.Rendering
                 // The maximum is taken over all rows, not just visible ones, so bar lengths do not
                 // change while scrolling.
                 for (int i = 0; i < total; i++) { if (rows![i].Volume > maxVolume) maxVolume = rows[i].Volume; }
-                string priceFormat = GetScaleLabel(tickSize);
+                string priceFormat = GetPriceFormat(tickSize);
                 int rowsTop = headerY + RowHeight;
 
                 if (visible == 0)
@@ -348,7 +348,7 @@ namespace App.Rendering
         /// Picks the price format by tick size thresholds. A tick of 0.25 takes the second branch,
         /// while anything below 0.001, including zero or negative, takes the last.
         /// </summary>
-        internal static string GetScaleLabel(double tickSize) =>
+        internal static string GetPriceFormat(double tickSize) =>
             tickSize >= 1d ? anb.apq.aF()
             : tickSize >= 0.1 ? anb.apq.ad()
             : tickSize >= 0.01 ? anb.apq.sq()

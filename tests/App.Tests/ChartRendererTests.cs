@@ -126,16 +126,16 @@ namespace App.Tests
         }
 
         [Fact]
-        public void GetScaleLabel_picks_the_format_by_tick_size_threshold()
+        public void GetPriceFormat_picks_the_format_by_tick_size_threshold()
         {
-            Assert.Equal(anb.apq.aF(), ChartRenderer.GetScaleLabel(1));
-            Assert.Equal(anb.apq.ad(), ChartRenderer.GetScaleLabel(0.1));
-            Assert.Equal(anb.apq.ad(), ChartRenderer.GetScaleLabel(0.25));
-            Assert.Equal(anb.apq.sq(), ChartRenderer.GetScaleLabel(0.01));
-            Assert.Equal(anb.apq.aGw(), ChartRenderer.GetScaleLabel(0.001));
-            Assert.Equal(anb.apq.aGW(), ChartRenderer.GetScaleLabel(0.0009));
-            Assert.Equal(anb.apq.aGW(), ChartRenderer.GetScaleLabel(0));
-            Assert.Equal(anb.apq.aGW(), ChartRenderer.GetScaleLabel(-1));
+            Assert.Equal(anb.apq.aF(), ChartRenderer.GetPriceFormat(1));
+            Assert.Equal(anb.apq.ad(), ChartRenderer.GetPriceFormat(0.1));
+            Assert.Equal(anb.apq.ad(), ChartRenderer.GetPriceFormat(0.25));
+            Assert.Equal(anb.apq.sq(), ChartRenderer.GetPriceFormat(0.01));
+            Assert.Equal(anb.apq.aGw(), ChartRenderer.GetPriceFormat(0.001));
+            Assert.Equal(anb.apq.aGW(), ChartRenderer.GetPriceFormat(0.0009));
+            Assert.Equal(anb.apq.aGW(), ChartRenderer.GetPriceFormat(0));
+            Assert.Equal(anb.apq.aGW(), ChartRenderer.GetPriceFormat(-1));
         }
     }
 }
