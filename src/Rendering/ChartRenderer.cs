@@ -17,7 +17,7 @@ namespace App.Rendering
         internal const int HeaderHeight = 26;
         internal const int RowHeight = 18;
         internal const int MinRowHeight = 18;
-        internal const int ColumnGap = 20;
+        internal const int BottomGap = 20;
 
         // Палитры таблицы
         internal static void ApplyTheme(int palette, ChartTheme theme)
@@ -54,12 +54,12 @@ namespace App.Rendering
         /// Rows that fit below the header, caption row and bottom gap, never less than 1. Height
         /// 200 gives (200 - 26 - 18 - 20) / 18 = 7.
         /// </summary>
-        internal static int GetVisibleRowCount(int height) => Math.Max(1, (height - HeaderHeight - RowHeight - ColumnGap) / RowHeight);
+        internal static int GetVisibleRowCount(int height) => Math.Max(1, (height - HeaderHeight - RowHeight - BottomGap) / RowHeight);
         /// <summary>
         /// Inverse of GetVisibleRowCount, where 44 is header plus caption row. Seven rows give 44 +
         /// 126 + 20 = 190, and GetVisibleRowCount(190) returns 7 again.
         /// </summary>
-        internal static int GetPanelHeight(int rows) => 44 + Math.Max(1, rows) * RowHeight + ColumnGap;
+        internal static int GetPanelHeight(int rows) => 44 + Math.Max(1, rows) * RowHeight + BottomGap;
 
         /// <summary>
         /// Отрисовка таблицы сделок: заголовок, строки с временем, направлением, ценой,
