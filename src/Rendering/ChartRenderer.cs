@@ -59,7 +59,7 @@ namespace App.Rendering
         /// Inverse of GetVisibleRowCount, where 44 is header plus caption row. Seven rows give 44 +
         /// 126 + 20 = 190, and GetVisibleRowCount(190) returns 7 again.
         /// </summary>
-        internal static int GetPanelHeight(int rows) => 44 + Math.Max(1, rows) * RowHeight + BottomGap;
+        internal static int GetPanelHeight(int rows) => HeaderHeight + RowHeight + Math.Max(1, rows) * RowHeight + BottomGap;
 
         /// <summary>
         /// Отрисовка таблицы сделок: заголовок, строки с временем, направлением, ценой,
@@ -109,7 +109,7 @@ namespace App.Rendering
 
                 // HitBounds is cleared on every paint and not set again here.
                 theme.HitBounds = Rectangle.Empty;
-                int headerY = top + 26, timeX = textLeft + 4, sideX = left + 112, priceX = left + 194, volumeX = textRight - 4;
+                int headerY = top + HeaderHeight, timeX = textLeft + 4, sideX = left + 112, priceX = left + 194, volumeX = textRight - 4;
                 // Pushes the side and price columns right when a sample time string plus a 14 px
                 // gap would run into the side column.
                 int shift = timeX + (int)Math.Ceiling(g.MeasureString(anb.apq.aGO(), theme.TimeFont).Width) + 14 - sideX;
