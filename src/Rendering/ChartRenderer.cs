@@ -76,14 +76,13 @@ namespace App.Rendering
             // Clamped to 0 when firstRow is at or past the end, which shows the empty placeholder.
             int visible = Math.Max(0, Math.Min(capacity, total - firstRow));
             var rowRects = new List<Rectangle>(visible);
-            Rectangle area = bounds;
 
             // A supplied background painter replaces the solid fill.
-            if (paintBackground != null) paintBackground(g, area);
+            if (paintBackground != null) paintBackground(g, bounds);
             else
             {
                 using var backgroundBrush = new SolidBrush(theme.BackgroundColor);
-                g.FillRectangle(backgroundBrush, area);
+                g.FillRectangle(backgroundBrush, bounds);
             }
 
             CultureInfo inv = CultureInfo.InvariantCulture;
@@ -102,7 +101,7 @@ namespace App.Rendering
                 using var downBrush = new SolidBrush(theme.DownColor);
                 using var gridPen = new Pen(Color.FromArgb(80, theme.GridColor), 1f);
 
-                int textLeft = left + 10, textRight = area.Right - 10;
+                int textLeft = left + 10, textRight = bounds.Right - 10;
                 g.DrawString(anb.apq.aGn(), theme.HeaderFont, textBrush, textLeft, top + 6);
                 float titleWidth = g.MeasureString(anb.apq.aGn(), theme.HeaderFont).Width;
                 if (!string.IsNullOrEmpty(caption)) g.DrawString(caption, theme.RowFont, dimBrush, textLeft + titleWidth + 2f, top + 7.5f);
@@ -151,7 +150,7 @@ namespace App.Rendering
                 }
                 theme.ColumnBounds = columns.ToArray();
 
-                g.DrawLine(gridPen, left + 6, headerY + RowHeight - 1, area.Right - 6, headerY + RowHeight - 1);
+                g.DrawLine(gridPen, left + 6, headerY + RowHeight - 1, bounds.Right - 6, headerY + RowHeight - 1);
 
                 double maxVolume = 0;
                 // The maximum is taken over all rows, not just visible ones, so bar lengths do not
@@ -308,7 +307,7 @@ namespace App.Rendering
 
                 // With no visible rows, the footer still sits one row down, below the placeholder.
                 int footerY = rowsTop + Math.Max(1, visible) * RowHeight;
-                g.DrawLine(gridPen, left + 6, footerY, area.Right - 6, footerY);
+                g.DrawLine(gridPen, left + 6, footerY, bounds.Right - 6, footerY);
                 if (total > 0) g.DrawString(anb.apq.aGu(), theme.CaptionFont, dimBrush, textLeft, footerY + 5);
                 if (total > 0)
                 {
@@ -331,11 +330,11 @@ namespace App.Rendering
                     float thumbTop = trackTop + (trackHeight - thumbHeight) * firstRow / Math.Max(1, total - visible);
                     using (var trackBrush = new SolidBrush(Color.FromArgb(30, theme.TextColor)))
                     {
-                        g.FillRectangle(trackBrush, area.Right - 5, trackTop, 2f, trackHeight);
+                        g.FillRectangle(trackBrush, bounds.Right - 5, trackTop, 2f, trackHeight);
                     }
                     using (var thumbBrush = new SolidBrush(Color.FromArgb(160, theme.AccentColor)))
                     {
-                        g.FillRectangle(thumbBrush, area.Right - 5, thumbTop, 2f, thumbHeight);
+                        g.FillRectangle(thumbBrush, bounds.Right - 5, thumbTop, 2f, thumbHeight);
                     }
                 }
             }
